@@ -11,6 +11,7 @@ namespace CatgoryCorpusBuilder
     {
 
         static string basedir = "C:\\Users\\builder\\Documents\\Visual Studio 2010\\Projects\\ConsoleApplication1\\ConsoleApplication1\\bin\\Debug\\Top";
+        static string top = Path.DirectorySeparatorChar + "Top" + Path.DirectorySeparatorChar;
         
         
         static Queue<string> q = new Queue<string>();
@@ -18,6 +19,10 @@ namespace CatgoryCorpusBuilder
 
         static void Main(string[] args)
         {
+            if (args.Length > 0)
+            {
+                basedir = Path.GetFullPath(args[0]).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            }
             foreach (var item in Directory.GetDirectories(basedir))
             {
                 q.Enqueue(item);
@@ -34,7 +39,7 @@ namespace CatgoryCorpusBuilder
         static void analyze()
         {
             var subject = q.Dequeue();
-            Console.WriteLine(subject.Split(new string[] { "\\Top\\" }, StringSplitOptions.None)[1]);
+            Console.WriteLine(subject.Split(new string[] { top }, StringSplitOptions.None)[1]);
             Console.WriteLine("=========================================================");
 
             #region english - english
@@ -48,7 +53,7 @@ namespace CatgoryCorpusBuilder
 
             // The unwanted corpus is passed first and the wanted corpus second.
             spamfilter.Load(corpus_wrong, corpus_rigt);
-            spamfilter.ToFile(subject + "\\corpus.txt");
+            spamfilter.ToFile(Path.Combine(subject, "corpus.txt"));
 
             #endregion
             var nextdirs = Directory.GetDirectories(subject);
@@ -61,9 +66,9 @@ namespace CatgoryCorpusBuilder
 
         static void loadrec(Corpus crp, string cat, string dir, bool exclude)
         {
-            // Splitting on "\Top\" requires the category path to contain that segment. The
+            // Splitting on the Top segment requires the category path to contain that segment. The
             // remaining parts are its levels below Top.
-            var levelino = cat.Split(new string[] { "\\Top\\" }, StringSplitOptions.None)[1].Split(new string[] { "\\" }, StringSplitOptions.None);
+            var levelino = cat.Split(new string[] { top }, StringSplitOptions.None)[1].Split(Path.DirectorySeparatorChar);
 
             foreach (var level in levelino)
             {
@@ -73,7 +78,7 @@ namespace CatgoryCorpusBuilder
                 // pages.
                 if (dir.ToLower().Contains(level.ToLower()) && exclude)
                 {
-                    Console.WriteLine("skipped: " + dir.Split(new string[] { "\\Top\\" }, StringSplitOptions.None)[1]);
+                    Console.WriteLine("skipped: " + dir.Split(new string[] { top }, StringSplitOptions.None)[1]);
                     return;
                 }
             }
@@ -85,7 +90,7 @@ namespace CatgoryCorpusBuilder
             if (Corpuses.ContainsKey(key))
             {
                 crp.Merge(Corpuses[key]);
-                Console.WriteLine("Used cache: " + cat.Split(new string[] { "\\Top\\" }, StringSplitOptions.None)[1] + " - " + dir.Split(new string[] { "\\Top\\" }, StringSplitOptions.None)[1]);
+                Console.WriteLine("Used cache: " + cat.Split(new string[] { top }, StringSplitOptions.None)[1] + " - " + dir.Split(new string[] { top }, StringSplitOptions.None)[1]);
                 return;
             }
 
@@ -103,7 +108,7 @@ namespace CatgoryCorpusBuilder
             // The clone is taken after all subdirectories have been loaded, so a later cache hit
             // for this key merges the whole subtree at once.
             Corpuses.Add(key, crp.Clone());
-            Console.WriteLine("Built cache: " + cat.Split(new string[] { "\\Top\\" }, StringSplitOptions.None)[1] + " - " + dir.Split(new string[] { "\\Top\\" }, StringSplitOptions.None)[1]);
+            Console.WriteLine("Built cache: " + cat.Split(new string[] { top }, StringSplitOptions.None)[1] + " - " + dir.Split(new string[] { top }, StringSplitOptions.None)[1]);
             return;
         }
     }
