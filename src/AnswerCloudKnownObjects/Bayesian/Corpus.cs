@@ -7,7 +7,7 @@ namespace AnswerCloudKnownObjects.Bayesian
     // Token counts of the pages loaded into it, and how many pages.
     public class Corpus
     {
-        static Regex token = new Regex("[\\p{L}\\p{N}'-]+");
+        static Regex token = new Regex("[\\p{L}\\p{Nd}'-]+");
 
         internal Dictionary<string, int> Tokens = new Dictionary<string, int>();
         internal int Pages;
