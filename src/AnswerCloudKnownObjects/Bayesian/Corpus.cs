@@ -37,11 +37,16 @@ namespace AnswerCloudKnownObjects.Bayesian
             return copy;
         }
 
+        internal int Count(string word)
+        {
+            int count;
+            Tokens.TryGetValue(word, out count);
+            return count;
+        }
+
         void Add(string word, int count)
         {
-            int old;
-            Tokens.TryGetValue(word, out old);
-            Tokens[word] = old + count;
+            Tokens[word] = Count(word) + count;
         }
     }
 }

@@ -16,8 +16,8 @@ namespace AnswerCloudKnownObjects.Bayesian
         {
             foreach (var word in good.Tokens.Keys.Union(bad.Tokens.Keys))
             {
-                var g = 2 * Count(good, word);
-                var b = Count(bad, word);
+                var g = 2 * good.Count(word);
+                var b = bad.Count(word);
                 if (g + b < 5)
                 {
                     continue;
@@ -31,13 +31,6 @@ namespace AnswerCloudKnownObjects.Bayesian
         public void ToFile(string path)
         {
             File.WriteAllLines(path, probabilities.Select(p => p.Key + " " + p.Value.ToString(CultureInfo.InvariantCulture)));
-        }
-
-        static int Count(Corpus corpus, string word)
-        {
-            int count;
-            corpus.Tokens.TryGetValue(word, out count);
-            return count;
         }
 
         static double Frequency(int count, int pages)
